@@ -1,0 +1,17 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Gender constants.
+    /// </summary>
+    public enum Gender
+    {
+        /// <summary>Unknown gender.</summary>
+        Unknown,
+
+        /// <summary>Male gender.</summary>
+        Male,
+
+        /// <summary>Female gender.</summary>
+        Female,
+    }
+}

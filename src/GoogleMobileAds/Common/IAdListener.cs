@@ -1,0 +1,20 @@
+namespace GoogleMobileAds.Common
+{
+    /// <summary>
+    /// Receives ad lifecycle events; only a failed load carries a message.
+    /// </summary>
+    internal interface IAdListener
+    {
+        void FireAdLoaded();
+
+        void FireAdFailedToLoad(string message);
+
+        void FireAdOpened();
+
+        void FireAdClosing();
+
+        void FireAdClosed();
+
+        void FireAdLeftApplication();
+    }
+}

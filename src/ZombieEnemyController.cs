@@ -1,0 +1,235 @@
+using UnityEngine;
+using UnityEngine.UI;
+using AssemblyCSharp;
+
+/// <summary>
+/// Chases the Ninja-tagged player once grounded, stops within 4 units, dies after two projectile
+/// hits or one ArraPower hit, and posts UpdateScore on death.
+/// </summary>
+public class ZombieEnemyController : MonoBehaviour {
+
+    public int rotationSpeed = 1;
+
+    public Color shotColor;
+    public Color normalColor;
+
+    public AudioClip hurtClip;
+
+    private GameObject playerObject;
+    private Animator enemyAnimator;
+
+    private bool isLeftDirection = false;
+    private bool isAttackingPosition = false;
+
+    private bool isGroundTouched = false;
+
+    private int enemyHealth = 0;
+
+    private bool isEnemyDied = false;
+
+    private GameObject enemyObject;
+
+    private float enemyVelocity = 0f;
+
+    private AudioSource enemyAudioSource;
+
+    // Use this for initialization
+    void Start () {
+        enemyAudioSource = GetComponent<AudioSource>();
+        enemyObject = transform.GetChild(0).gameObject;
+        // If the game is already over at spawn, the player, animator and observer are never set
+        // up.
+        if (!Constants.isGameOver)
+        {
+            playerObject = GameObject.FindGameObjectWithTag("Ninja");
+            enemyAnimator = enemyObject.GetComponent<Animator>();
+            // The notification name matches the SetAttackingPosition method below.
+            NotificationCenter.DefaultCenter().AddObserver(this, "SetAttackingPosition");
+        }
+    }
+	
+	// Update is called once per frame
+	void Update () {
+        
+	}
+
+    void FixedUpdate()
+    {
+        if (!Constants.isGameOver && !Constants.isGamePaused)
+        {
+            float distance = Vector3.Distance(playerObject.transform.position, transform.position);
+
+            Vector3 relativePoint = transform.InverseTransformPoint(playerObject.transform.position);
+
+            // The enemy does not move until a Ground trigger has been entered.
+            if (isGroundTouched && !isEnemyDied)
+            {
+                if (distance > 4)
+                {
+                    isAttackingPosition = false;
+                    enemyAnimator.SetInteger("velocity", 1);
+                    enemyAnimator.SetBool("isAttackingPosition", isAttackingPosition);
+
+                    // The sign of x in this transform's local space picks the chase direction, and
+                    // the child sprite is turned to match.
+                    if (relativePoint.x > 0.0f)
+                    {
+                        GetComponent<Rigidbody2D>().velocity = new Vector2(GetEnemyVelocity(), GetComponent<Rigidbody2D>().velocity.y);
+                        enemyObject.transform.rotation = Quaternion.AngleAxis(180, Vector3.up);
+                    }
+                    else
+                    {
+                        GetComponent<Rigidbody2D>().velocity = new Vector2(-GetEnemyVelocity(), GetComponent<Rigidbody2D>().velocity.y);
+                        enemyObject.transform.rotation = Quaternion.AngleAxis(0, Vector3.up);
+                    }
+                }
+                else
+                {
+                    enemyAnimator.SetBool("isAttackingPosition", isAttackingPosition);
+                    isAttackingPosition = true;
+                }
+            }
+        }
+
+        // This runs even while paused.
+        if (Constants.isGameOver)
+        {
+            enemyAnimator.SetBool("isAttackingPosition", false);
+            enemyAnimator.SetInteger("velocity", 0);
+            enemyAnimator.SetBool("isGameOver", Constants.isGameOver);
+        }
+
+        // isEnemyDied is never cleared, so every physics step sinks the body another 1.25 units
+        // and schedules DestroyEnemy again until the first call fires 0.5 s later.
+        if (isEnemyDied)
+        {
+            enemyAnimator.SetBool("isEnemyDied", true);
+            enemyAnimator.SetInteger("velocity", 0);
+            transform.position = new Vector3(
+                    transform.position.x,
+                    transform.position.y - 1.25f,
+                    transform.position.z
+                    );
+            Invoke("DestroyEnemy", 0.5f);
+        }
+    }
+
+    void DestroyEnemy()
+    {
+        // Deactivating first stops further triggers this frame, because Destroy takes effect only
+        // at the end of the frame.
+        gameObject.SetActive(false);
+        Destroy(gameObject);
+    }
+
+    void OnTriggerEnter2D(Collider2D other)
+    {
+        if (other.gameObject.tag.Equals("Ground"))
+        {
+            isGroundTouched = true;
+        }
+
+        if (other.gameObject.tag.Equals("Projectile"))
+        {
+            // Deactivated before Destroy so the same projectile cannot register again this frame.
+            other.gameObject.SetActive(false);
+            Destroy(other.gameObject);
+            ChangeEnemyHealth();
+        }
+
+        // A power shot kills at once, whatever the hit count.
+        if (other.tag.Equals("ArraPower"))
+        {
+            enemyObject.GetComponent<SpriteRenderer>().color = this.shotColor;
+            Invoke("SetSpriteToNoramlColor", 0.2f);
+            NotificationCenter.DefaultCenter().PostNotification(this, "UpdateScore");
+            isEnemyDied = true;
+        }
+    }
+
+    /// <summary>
+    /// Maps level to speed: level 1 gives 5, level 7 gives 7.8, and 0 or anything above 7 gives 9.
+    /// </summary>
+    float GetEnemyVelocity()
+    {
+        if(Constants.level == 0)
+        {
+            Constants.level = 0;
+        }
+
+        switch (Constants.level)
+        {
+            case 1:
+                enemyVelocity = 5f;
+                break;
+            case 2:
+                enemyVelocity = 5.5f;
+                break;
+            case 3:
+                enemyVelocity = 6f;
+                break;
+            case 4:
+                enemyVelocity = 6.5f;
+                break;
+            case 5:
+                enemyVelocity = 7f;
+                break;
+            case 6:
+                enemyVelocity = 7.4f;
+                break;
+            case 7:
+                enemyVelocity = 7.8f;
+                break;
+            default:
+                enemyVelocity = 9;
+                break;
+        }
+        return enemyVelocity;
+    }
+
+    void ChangeEnemyHealth()
+    {
+        // enemyHealth counts hits taken from 0, so the second hit kills and later hits do not post
+        // the score again.
+        this.enemyHealth += 1;
+        enemyObject.GetComponent<SpriteRenderer>().color = this.shotColor;
+        if (Constants.isSoundOn)
+        {
+            enemyAudioSource.clip = hurtClip;
+            enemyAudioSource.Play();
+            enemyAudioSource.loop = false;
+        }
+        Invoke("SetSpriteToNoramlColor", 0.2f);
+
+        if (this.enemyHealth == 2)
+        {
+            NotificationCenter.DefaultCenter().PostNotification(this, "UpdateScore");
+            isEnemyDied = true;
+        }
+    }
+
+    void SetSpriteToNoramlColor()
+    {
+        enemyObject.GetComponent<SpriteRenderer>().color = normalColor;
+    }
+
+    void OnCollisionEnter2D(Collision2D coll)
+    {
+
+    }
+
+    void SetDirectionToLeft(Notification notification)
+    {
+        isLeftDirection = true;
+    }
+
+    void SetDirectionToRight(Notification notification)
+    {
+        isLeftDirection = false;
+    }
+
+    void SetAttackingPosition(Notification notification)
+    {
+        isAttackingPosition = true;
+    }
+}
