@@ -85,6 +85,7 @@ public class ZombieEnemyController : MonoBehaviour {
                 }
                 else
                 {
+                    GetComponent<Rigidbody2D>().velocity = new Vector2(0, GetComponent<Rigidbody2D>().velocity.y);
                     enemyAnimator.SetBool("isAttackingPosition", isAttackingPosition);
                     isAttackingPosition = true;
                 }
@@ -94,6 +95,7 @@ public class ZombieEnemyController : MonoBehaviour {
         // This runs even while paused.
         if (Constants.isGameOver)
         {
+            GetComponent<Rigidbody2D>().velocity = new Vector2(0, GetComponent<Rigidbody2D>().velocity.y);
             enemyAnimator.SetBool("isAttackingPosition", false);
             enemyAnimator.SetInteger("velocity", 0);
             enemyAnimator.SetBool("isGameOver", Constants.isGameOver);
