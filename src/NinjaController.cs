@@ -62,7 +62,7 @@ public class NinjaController : MonoBehaviour {
 
 	void FixedUpdate(){
 		isGrounded = Physics2D.OverlapCircle (groundChecker.position, radius, groundLayer);
-		isEnemyNear = Physics2D.OverlapCircle (enemyCheck.position, radius  , enemyLayer);
+		isEnemyNear = Physics2D.OverlapCircle (enemyCheck.position, enemyCheckRadius, enemyLayer);
 		if (isGrounded) {
 			ninjaAnimator.SetBool ("IsFalling", false);
 			ninjaAnimator.SetBool ("isJumpStart", false);

@@ -20,12 +20,15 @@ public class PowerBoxGenerator : MonoBehaviour {
 	}
 
 	void GeneratePowerBox(){
-		// The next spawn is scheduled only inside this check. Once the game is over or paused, the
-		// chain stops and nothing here restarts it.
-		if (!Constants.isGameOver && !Constants.isGamePaused) {
+		// The next spawn is scheduled until the game is over. While paused the chain goes on but
+		// spawns nothing, so boxes come again after a resume.
+		if (!Constants.isGameOver) {
 			SetMaxMinTime ();
 			float time = Random.Range (minTime, maxTime);
 			Invoke ("GeneratePowerBox", time);
+			if (Constants.isGamePaused) {
+				return;
+			}
 			if (Constants.canGeneratePowerBox) {
 				int index = Random.Range (0, powerBoxArray.Length);
 				// Each box type can be on screen only once while its flag is set. After any spawn,

@@ -37,12 +37,11 @@ public class ZombieEnemyController : MonoBehaviour {
     void Start () {
         enemyAudioSource = GetComponent<AudioSource>();
         enemyObject = transform.GetChild(0).gameObject;
-        // If the game is already over at spawn, the player, animator and observer are never set
-        // up.
+        enemyAnimator = enemyObject.GetComponent<Animator>();
+        // If the game is already over at spawn, the player and observer are never set up.
         if (!Constants.isGameOver)
         {
             playerObject = GameObject.FindGameObjectWithTag("Ninja");
-            enemyAnimator = enemyObject.GetComponent<Animator>();
             // The notification name matches the SetAttackingPosition method below.
             NotificationCenter.DefaultCenter().AddObserver(this, "SetAttackingPosition");
         }
@@ -101,9 +100,9 @@ public class ZombieEnemyController : MonoBehaviour {
             enemyAnimator.SetBool("isGameOver", Constants.isGameOver);
         }
 
-        // isEnemyDied is never cleared, so every physics step sinks the body another 1.25 units
-        // and schedules DestroyEnemy again until the first call fires 0.5 s later.
-        if (isEnemyDied)
+        // isEnemyDied is never cleared; the body sinks 1.25 units once and DestroyEnemy is
+        // scheduled once, 0.5 s later.
+        if (isEnemyDied && !IsInvoking("DestroyEnemy"))
         {
             enemyAnimator.SetBool("isEnemyDied", true);
             enemyAnimator.SetInteger("velocity", 0);
@@ -139,8 +138,8 @@ public class ZombieEnemyController : MonoBehaviour {
             ChangeEnemyHealth();
         }
 
-        // A power shot kills at once, whatever the hit count.
-        if (other.tag.Equals("ArraPower"))
+        // A power shot kills at once, whatever the hit count; a dead enemy scores no more.
+        if (other.tag.Equals("ArraPower") && !isEnemyDied)
         {
             enemyObject.GetComponent<SpriteRenderer>().color = this.shotColor;
             Invoke("SetSpriteToNoramlColor", 0.2f);
@@ -191,8 +190,8 @@ public class ZombieEnemyController : MonoBehaviour {
 
     void ChangeEnemyHealth()
     {
-        // enemyHealth counts hits taken from 0, so the second hit kills and later hits do not post
-        // the score again.
+        // enemyHealth counts hits taken from 0, so the second hit kills; later hits, or hits after
+        // a power shot kill, do not post the score again.
         this.enemyHealth += 1;
         enemyObject.GetComponent<SpriteRenderer>().color = this.shotColor;
         if (Constants.isSoundOn)
@@ -203,7 +202,7 @@ public class ZombieEnemyController : MonoBehaviour {
         }
         Invoke("SetSpriteToNoramlColor", 0.2f);
 
-        if (this.enemyHealth == 2)
+        if (this.enemyHealth == 2 && !isEnemyDied)
         {
             NotificationCenter.DefaultCenter().PostNotification(this, "UpdateScore");
             isEnemyDied = true;

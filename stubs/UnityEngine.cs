@@ -157,6 +157,10 @@ namespace UnityEngine {
 		public void Invoke (string methodName, float time) {
 			Engine.invokes.Add ((this, methodName, Time.time + time));
 		}
+
+		public bool IsInvoking (string methodName) {
+			return Engine.invokes.Exists (call => call.target == this && call.method == methodName);
+		}
 	}
 
 	/// <summary>Position and rotation are kept relative to the parent; no scale.</summary>

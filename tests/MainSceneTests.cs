@@ -47,7 +47,7 @@ public class MainSceneTests : SceneTest {
 		Engine.Touch (Spawn (scene.ninja.rightProjectile, 9), zombie);
 		Assert.Equal ("100", scene.ninja.scoreLabel.text);
 		Engine.Run (0.48f);
-		Assert.True (zombie.transform.position.y < -20);
+		Assert.Equal (-1.25f, zombie.transform.position.y);
 		Assert.False (zombie == null);
 		Engine.Step ();
 		Assert.True (zombie == null);

@@ -23,6 +23,16 @@ public class PowerUpTests : SceneTest {
 		Constants.isGameOver = true;
 		Engine.Run (40);
 		Assert.Null (FindBox ());
+
+		Engine.Reset ();
+		Constants.ResetVariables ();
+		OpenMain ();
+		Constants.isGamePaused = true;
+		Engine.Run (40);
+		Assert.Null (FindBox ());
+		Constants.isGamePaused = false;
+		Engine.Run (26);
+		Assert.NotNull (FindBox ());
 	}
 
 	[Fact]
