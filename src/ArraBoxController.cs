@@ -23,7 +23,7 @@ public class ArraBoxController : MonoBehaviour {
 		if (other.tag.Equals (AssemblyCSharp.Constants.PROJECTILE_TAG)) {
 				NotificationCenter.DefaultCenter ().PostNotification (this, AssemblyCSharp.Constants.PLAY_BLAST_SOUND);
 
-				GameObject tempObj = Instantiate (blastAnim, transform.position, Quaternion.identity) as GameObject;
+				Instantiate (blastAnim, transform.position, Quaternion.identity);
 				NotificationCenter.DefaultCenter().PostNotification (this, AssemblyCSharp.Constants.GENERATE_ARRA_POWER);
 				// Blocks another crate until ArraPowerDestroyer removes the blade and sets this
 				// back to true.

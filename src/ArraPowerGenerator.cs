@@ -16,6 +16,6 @@ public class ArraPowerGenerator : MonoBehaviour {
     {
 	}
 	void GenerateArraPower(Notification notification) {
-		GameObject tempArra = Instantiate (arraPower, transform.position, Quaternion.identity) as GameObject;
+		Instantiate (arraPower, transform.position, Quaternion.identity);
 	}
 }

@@ -205,7 +205,7 @@ public class NinjaController : MonoBehaviour {
 			GameObject projectileLeft = Instantiate (leftProjectile, projectileThrowPosition.position, Quaternion.identity)as GameObject;
 			projectileLeft.transform.rotation = Quaternion.AngleAxis (180, Vector2.up);
 		} else {
-			GameObject projectileRight = Instantiate (rightProjectile, projectileThrowPosition.position, Quaternion.identity)as GameObject;
+			Instantiate (rightProjectile, projectileThrowPosition.position, Quaternion.identity);
 		}
 		isFireButtonPressed = false;
 	}
@@ -248,7 +248,7 @@ public class NinjaController : MonoBehaviour {
 	private void SaveLastScore(){
 		// The score label always holds scorePoints. The best score is kept only when the new score
 		// is strictly higher.
-		int pref_score = int.Parse (scoreLabel.text.ToString ());
+		int pref_score = int.Parse (scoreLabel.text);
 		int storeScore = 0;
 		if (!PlayerPrefs.GetString ("score_pref").Equals (string.Empty)) {
 			storeScore = int.Parse (PlayerPrefs.GetString ("score_pref"));

@@ -36,14 +36,14 @@ public class PowerBoxGenerator : MonoBehaviour {
 				if (powerBoxArray [index].name.Equals ("ArraBoxObject")) {
 					if (!Constants.isArraPowerGenerated) {
 						Vector3 position = new Vector3 (transform.position.x, transform.position.y, 0);
-						GameObject powerBox = Instantiate (powerBoxArray [index], position, Quaternion.identity)as GameObject;
+						Instantiate (powerBoxArray [index], position, Quaternion.identity);
 						Constants.canGeneratePowerBox = false;
 						Constants.isArraPowerGenerated = true;
 					}
 				} else {
 					if (!Constants.isHealthPowerGenerated) {
 						Vector3 position = new Vector3 (transform.position.x, transform.position.y, 0);
-						GameObject powerBox = Instantiate (powerBoxArray [index], position, Quaternion.identity)as GameObject;
+						Instantiate (powerBoxArray [index], position, Quaternion.identity);
 						Constants.canGeneratePowerBox = false;
 						Constants.isHealthPowerGenerated = true;
 					}
