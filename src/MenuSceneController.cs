@@ -36,16 +36,16 @@ public class MenuSceneController : MonoBehaviour {
 		settingsButtonAudio = buttonSettings.GetComponent<AudioSource> ();
 		// The best score is stored as a string. A missing key reads as empty, so the label falls
 		// back to "000".
-		if (!PlayerPrefs.GetString ("score_pref").Equals (string.Empty)) {
-			bestScoreLabel.text = PlayerPrefs.GetString ("score_pref");
+		if (!PlayerPrefs.GetString (Constants.PREF_SCORE).Equals (string.Empty)) {
+			bestScoreLabel.text = PlayerPrefs.GetString (Constants.PREF_SCORE);
 		} else {
 			bestScoreLabel.text = "000";
 		}
 
 		// A missing music key counts as on, and is written back so later reads find a value.
 		// Constants carries the setting into other scenes.
-		if (!PlayerPrefs.GetString ("pref_music").Equals (string.Empty)) {
-			if (PlayerPrefs.GetString ("pref_music").Equals ("pref_music_on")) {
+		if (!PlayerPrefs.GetString (Constants.PREF_MUSIC).Equals (string.Empty)) {
+			if (PlayerPrefs.GetString (Constants.PREF_MUSIC).Equals (Constants.PREF_MUSIC_ON)) {
 				isMusicOn = true;
 				Constants.isMusicOn = true;
 				buttonMusic.sprite = imageMusicOn;
@@ -58,12 +58,12 @@ public class MenuSceneController : MonoBehaviour {
 			isMusicOn = true;
 			Constants.isMusicOn = true;
 			buttonMusic.sprite = imageMusicOn;
-			PlayerPrefs.SetString ("pref_music", "pref_music_on");
+			PlayerPrefs.SetString (Constants.PREF_MUSIC, Constants.PREF_MUSIC_ON);
 		}
 
 		// Sound follows the same rule as music: a missing key means on and gets stored.
-		if (!PlayerPrefs.GetString ("pref_sound").Equals (string.Empty)) {
-			if (PlayerPrefs.GetString ("pref_sound").Equals ("pref_sound_on")) {
+		if (!PlayerPrefs.GetString (Constants.PREF_SOUND).Equals (string.Empty)) {
+			if (PlayerPrefs.GetString (Constants.PREF_SOUND).Equals (Constants.PREF_SOUND_ON)) {
 				isSoundOn = true;
 				Constants.isSoundOn = true;
 				buttonSound.GetComponent<Image> ().sprite = imageSoundOn;
@@ -75,7 +75,7 @@ public class MenuSceneController : MonoBehaviour {
 		} else {
 			isSoundOn = true;
 			Constants.isSoundOn = true;
-			PlayerPrefs.SetString ("pref_sound", "pref_sound_on");
+			PlayerPrefs.SetString (Constants.PREF_SOUND, Constants.PREF_SOUND_ON);
 			buttonSound.GetComponent<Image> ().sprite = imageSoundOn;
 		}
 
@@ -90,7 +90,7 @@ public class MenuSceneController : MonoBehaviour {
 				// Until the player has tapped rate, the first Escape in a session opens the rate
 				// dialog and every later one opens the exit dialog. Once "pref_rate" is stored,
 				// Escape always goes to exit.
-				if (PlayerPrefs.GetString ("pref_rate").Equals (string.Empty)) {
+				if (PlayerPrefs.GetString (Constants.PREF_RATE).Equals (string.Empty)) {
 					if (!isRateShow) {
 						rateDialog.SetActive (true);
 						isRateShow = true;
@@ -124,12 +124,12 @@ public class MenuSceneController : MonoBehaviour {
 			buttonSound.GetComponent<Image> ().sprite = imageSoundOff;
 			isSoundOn = false;
 			Constants.isSoundOn = false;
-			PlayerPrefs.SetString ("pref_sound", "pref_sound_off");
+			PlayerPrefs.SetString (Constants.PREF_SOUND, Constants.PREF_SOUND_OFF);
 		} else {
 			buttonSound.GetComponent<Image> ().sprite = imageSoundOn;
 			isSoundOn = true;
 			Constants.isSoundOn = true;
-			PlayerPrefs.SetString ("pref_sound", "pref_sound_on");
+			PlayerPrefs.SetString (Constants.PREF_SOUND, Constants.PREF_SOUND_ON);
 		}
 	}
 
@@ -141,14 +141,14 @@ public class MenuSceneController : MonoBehaviour {
 			buttonMusic.sprite = imageMusicOff;
 			isMusicOn = false;
 			Constants.isMusicOn = false;
-			PlayerPrefs.SetString ("pref_music", "pref_music_off");
-			NotificationCenter.DefaultCenter ().PostNotification (this, "CheckMusic");
+			PlayerPrefs.SetString (Constants.PREF_MUSIC, Constants.PREF_MUSIC_OFF);
+			NotificationCenter.DefaultCenter ().PostNotification (this, Constants.CHECK_MUSIC);
 		} else {
 			buttonMusic.sprite = imageMusicOn;
 			isMusicOn = true;
 			Constants.isMusicOn = true;
-			PlayerPrefs.SetString ("pref_music", "pref_music_on");
-			NotificationCenter.DefaultCenter ().PostNotification (this, "CheckMusic");
+			PlayerPrefs.SetString (Constants.PREF_MUSIC, Constants.PREF_MUSIC_ON);
+			NotificationCenter.DefaultCenter ().PostNotification (this, Constants.CHECK_MUSIC);
 		}
 	}
 
@@ -172,7 +172,7 @@ public class MenuSceneController : MonoBehaviour {
 	public void ClickOnRateOkButton(){
 		Application.OpenURL ("https://play.google.com/store/apps/details?id=com.example.hero.vs.zombies");
 		// Storing any value for "pref_rate" stops the rate dialog from opening on Escape again.
-		PlayerPrefs.SetString ("pref_rate", "ok");
+		PlayerPrefs.SetString (Constants.PREF_RATE, "ok");
 		rateDialog.SetActive (false);
 	}
 

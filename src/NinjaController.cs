@@ -51,9 +51,9 @@ public class NinjaController : MonoBehaviour {
 		ninjaAnimator = GetComponent<Animator> ();
 		// Health, score and power-up events come in by notification name. The names must match the
 		// methods below.
-		NotificationCenter.DefaultCenter ().AddObserver (this, "ChangePlayerHealth");
-		NotificationCenter.DefaultCenter ().AddObserver (this, "UpdateScore");
-		NotificationCenter.DefaultCenter ().AddObserver (this, "IncreasePlayerHealth");
+		NotificationCenter.DefaultCenter ().AddObserver (this, Constants.CHANGE_PLAYER_HEALTH);
+		NotificationCenter.DefaultCenter ().AddObserver (this, Constants.UPADATE_SCORE);
+		NotificationCenter.DefaultCenter ().AddObserver (this, Constants.INCREASE_PLAYER_HEALTH);
 	}
 
 	// Update is called once per frame
@@ -64,10 +64,10 @@ public class NinjaController : MonoBehaviour {
 		isGrounded = Physics2D.OverlapCircle (groundChecker.position, radius, groundLayer);
 		isEnemyNear = Physics2D.OverlapCircle (enemyCheck.position, enemyCheckRadius, enemyLayer);
 		if (isGrounded) {
-			ninjaAnimator.SetBool ("IsFalling", false);
-			ninjaAnimator.SetBool ("isJumpStart", false);
+			ninjaAnimator.SetBool (Constants.NINJA_FALLING, false);
+			ninjaAnimator.SetBool (Constants.NINJA_IN_AIR_JUMP, false);
 		}
-		ninjaAnimator.SetBool ("isGrounded", isGrounded);
+		ninjaAnimator.SetBool (Constants.NINJA_ANIM_IS_GROUNDED, isGrounded);
 		// Movement input is ignored while a throw is pending, so the player cannot walk during the
 		// throw.
 		if (!Constants.isGameOver && !Constants.isGamePaused && !isFireButtonPressed) {
@@ -75,8 +75,8 @@ public class NinjaController : MonoBehaviour {
 			// the current velocity unchanged, and only an exact 0 stops horizontal motion.
 			if (CrossPlatformInputManager.GetAxis ("Horizontal") > 0.1f) {
 				GetComponent<Rigidbody2D> ().velocity = new Vector2 (ninjaVelocity, GetComponent<Rigidbody2D> ().velocity.y);
-				ninjaAnimator.SetFloat ("velocity", 1);
-				ninjaAnimator.SetInteger ("idleVelocity", 1);
+				ninjaAnimator.SetFloat (Constants.NINJA_ANIM_VELOCITY, 1);
+				ninjaAnimator.SetInteger (Constants.NINJA_ANIM_IDLE_VELOCITY, 1);
 				// The facing flip happens only when the direction changes, not on every step.
 				if (isDirectionLeft) {
 					SetNormalPosition ();
@@ -89,12 +89,12 @@ public class NinjaController : MonoBehaviour {
 					isDirectionLeft = true;
 				}
 				GetComponent<Rigidbody2D> ().velocity = new Vector2 (-ninjaVelocity, GetComponent<Rigidbody2D> ().velocity.y);
-				ninjaAnimator.SetFloat ("velocity", 1);
-				ninjaAnimator.SetInteger ("idleVelocity", 1);
+				ninjaAnimator.SetFloat (Constants.NINJA_ANIM_VELOCITY, 1);
+				ninjaAnimator.SetInteger (Constants.NINJA_ANIM_IDLE_VELOCITY, 1);
 			}
 			else if (CrossPlatformInputManager.GetAxis ("Horizontal") == 0) {
 				GetComponent<Rigidbody2D> ().velocity = new Vector2 (0, GetComponent<Rigidbody2D> ().velocity.y);
-				ninjaAnimator.SetInteger ("idleVelocity", 0);
+				ninjaAnimator.SetInteger (Constants.NINJA_ANIM_IDLE_VELOCITY, 0);
 			}
 		}
 		float distance2 = Vector3.Distance (rightWall.position, transform.position);
@@ -108,13 +108,13 @@ public class NinjaController : MonoBehaviour {
 		} else if (distance > 15 && distance2 > 22 && !Constants.canMoveCamera) { 
 			Constants.canMoveCamera = true;
 		}
-		ninjaAnimator.SetBool ("isEnemyNear", false);
+		ninjaAnimator.SetBool (Constants.ENEMY_ANIM_IS_NEAR, false);
 	}
 
 	private void ShowLevel(){
 		zombieCount = 0;
-		if (!PlayerPrefs.GetString ("level_pref").Equals (string.Empty)) {
-			string leveltext = PlayerPrefs.GetString ("level_pref");
+		if (!PlayerPrefs.GetString (Constants.PREF_LEVEL).Equals (string.Empty)) {
+			string leveltext = PlayerPrefs.GetString (Constants.PREF_LEVEL);
 			int MIN_ZOMBIES = 10;
 			levelLabel.text = "Level " + leveltext;
 			// Levels 2 to 7 need 10 + 5 × level kills. For example, level 3 gives 10 + 15 = 25,
@@ -184,14 +184,14 @@ public class NinjaController : MonoBehaviour {
 	}
 
 	private void ChangeJumpAnimToAir(){
-		ninjaAnimator.SetBool ("isJumpStart", true);
-		ninjaAnimator.SetBool ("IsFalling", false);
+		ninjaAnimator.SetBool (Constants.NINJA_IN_AIR_JUMP, true);
+		ninjaAnimator.SetBool (Constants.NINJA_FALLING, false);
 		Invoke ("ChangeAirAnimToFall", 0.3f);
 	}
 
 	private void ChangeAirAnimToFall(){
-		ninjaAnimator.SetBool ("isJumpStart", false);
-		ninjaAnimator.SetBool ("IsFalling", true);
+		ninjaAnimator.SetBool (Constants.NINJA_IN_AIR_JUMP, false);
+		ninjaAnimator.SetBool (Constants.NINJA_FALLING, true);
 	}
 
 	private void IncreasePlayerHealth(){
@@ -213,8 +213,8 @@ public class NinjaController : MonoBehaviour {
 	public void ClickOnFireButton(){
 		if (!Constants.isGameOver && !Constants.isGamePaused) {
 			isFireButtonPressed = true;
-			ninjaAnimator.SetBool ("isThrowPressed", true);
-			ninjaAnimator.SetInteger ("idleVelocity", 0);
+			ninjaAnimator.SetBool (Constants.NINJA_ANIM_THROW_PRESSED, true);
+			ninjaAnimator.SetInteger (Constants.NINJA_ANIM_IDLE_VELOCITY, 0);
 			// The projectile spawns 0.1 s after the press, and the movement lock lifts when it
 			// does.
 			Invoke ("GenerateProjectile", 0.1f);
@@ -223,8 +223,8 @@ public class NinjaController : MonoBehaviour {
 
 	public void ClickUpFireBtn(){
 		isFireButtonPressed = false;
-		ninjaAnimator.SetBool ("isThrowPressed", false);
-		ninjaAnimator.SetInteger ("idleVelocity", 1);
+		ninjaAnimator.SetBool (Constants.NINJA_ANIM_THROW_PRESSED, false);
+		ninjaAnimator.SetInteger (Constants.NINJA_ANIM_IDLE_VELOCITY, 1);
 	}
 
 	private void ChangePlayerHealth(Notification notification){
@@ -236,7 +236,7 @@ public class NinjaController : MonoBehaviour {
 			Constants.isGameOver = true;
 			isPlayerDead = true;
 			transform.position = new Vector3 (transform.position.x, -4, transform.position.z);
-			ninjaAnimator.SetBool ("isNinjaDied", isPlayerDead);
+			ninjaAnimator.SetBool (Constants.NINJA_ANIM_IS_NINJA_DIED, isPlayerDead);
 			Invoke ("DestroyPlayer", 1);
 			SaveLastScore ();
 			PlayAudio (diedClip);
@@ -250,13 +250,13 @@ public class NinjaController : MonoBehaviour {
 		// is strictly higher.
 		int pref_score = int.Parse (scoreLabel.text);
 		int storeScore = 0;
-		if (!PlayerPrefs.GetString ("score_pref").Equals (string.Empty)) {
-			storeScore = int.Parse (PlayerPrefs.GetString ("score_pref"));
+		if (!PlayerPrefs.GetString (Constants.PREF_SCORE).Equals (string.Empty)) {
+			storeScore = int.Parse (PlayerPrefs.GetString (Constants.PREF_SCORE));
 		} else {
 			storeScore = 0;
 		}
 		if (pref_score > storeScore) {
-			PlayerPrefs.SetString ("score_pref", pref_score.ToString());
+			PlayerPrefs.SetString (Constants.PREF_SCORE, pref_score.ToString());
 		}
 	}
 
@@ -278,7 +278,7 @@ public class NinjaController : MonoBehaviour {
 			if (!Constants.isLevelShowing) {
 				int currentLevel = LEVEL + 1;
 				// The new level is saved to prefs, so it carries into the next run.
-				PlayerPrefs.SetString ("level_pref", currentLevel.ToString ());
+				PlayerPrefs.SetString (Constants.PREF_LEVEL, currentLevel.ToString ());
 				ShowLevel ();
 				Constants.isLevelShowing = true;
 				Debug.Log ("Enter in the show dialog update Score Method");
@@ -294,7 +294,7 @@ public class NinjaController : MonoBehaviour {
 	/// before this object is destroyed.
 	/// </summary>
 	private void DestroyPlayer(){
-		NotificationCenter.DefaultCenter ().PostNotification (this, "ShowAddsOnGameOver");
+		NotificationCenter.DefaultCenter ().PostNotification (this, Constants.SHOW_ADD_ON_GAME_OVER);
 		gameOverDialog.SetActive (true);
 		gameOverLevelLabel.text = LEVEL.ToString ();
 		gameOverScoreLabel.text = scoreLabel.text;

@@ -20,7 +20,7 @@ public class RightProjectileController : MonoBehaviour {
 	}
 
 	void OnTriggerEnter2D(Collider2D other){
-		if (other.tag.Equals ("Enemy")) {
+		if (other.tag.Equals (AssemblyCSharp.Constants.ENEMY_TAG)) {
 		}
 	}
 }

@@ -41,9 +41,9 @@ public class ZombieEnemyController : MonoBehaviour {
         // If the game is already over at spawn, the player and observer are never set up.
         if (!Constants.isGameOver)
         {
-            playerObject = GameObject.FindGameObjectWithTag("Ninja");
+            playerObject = GameObject.FindGameObjectWithTag(Constants.PLAYER_TAG);
             // The notification name matches the SetAttackingPosition method below.
-            NotificationCenter.DefaultCenter().AddObserver(this, "SetAttackingPosition");
+            NotificationCenter.DefaultCenter().AddObserver(this, Constants.IS_ENEMY_ATTACK_POSITION_ARRIVED);
         }
     }
 	
@@ -66,8 +66,8 @@ public class ZombieEnemyController : MonoBehaviour {
                 if (distance > 4)
                 {
                     isAttackingPosition = false;
-                    enemyAnimator.SetInteger("velocity", 1);
-                    enemyAnimator.SetBool("isAttackingPosition", isAttackingPosition);
+                    enemyAnimator.SetInteger(Constants.ENEMY_ANIM_VELOCITY, 1);
+                    enemyAnimator.SetBool(Constants.ENEMY_ANIM_ATTACKING_POSITION, isAttackingPosition);
 
                     // The sign of x in this transform's local space picks the chase direction, and
                     // the child sprite is turned to match.
@@ -85,7 +85,7 @@ public class ZombieEnemyController : MonoBehaviour {
                 else
                 {
                     GetComponent<Rigidbody2D>().velocity = new Vector2(0, GetComponent<Rigidbody2D>().velocity.y);
-                    enemyAnimator.SetBool("isAttackingPosition", isAttackingPosition);
+                    enemyAnimator.SetBool(Constants.ENEMY_ANIM_ATTACKING_POSITION, isAttackingPosition);
                     isAttackingPosition = true;
                 }
             }
@@ -95,17 +95,17 @@ public class ZombieEnemyController : MonoBehaviour {
         if (Constants.isGameOver)
         {
             GetComponent<Rigidbody2D>().velocity = new Vector2(0, GetComponent<Rigidbody2D>().velocity.y);
-            enemyAnimator.SetBool("isAttackingPosition", false);
-            enemyAnimator.SetInteger("velocity", 0);
-            enemyAnimator.SetBool("isGameOver", Constants.isGameOver);
+            enemyAnimator.SetBool(Constants.ENEMY_ANIM_ATTACKING_POSITION, false);
+            enemyAnimator.SetInteger(Constants.ENEMY_ANIM_VELOCITY, 0);
+            enemyAnimator.SetBool(Constants.ENEMY_ANIM_GAME_OVER, Constants.isGameOver);
         }
 
         // isEnemyDied is never cleared; the body sinks 1.25 units once and DestroyEnemy is
         // scheduled once, 0.5 s later.
         if (isEnemyDied && !IsInvoking("DestroyEnemy"))
         {
-            enemyAnimator.SetBool("isEnemyDied", true);
-            enemyAnimator.SetInteger("velocity", 0);
+            enemyAnimator.SetBool(Constants.ENEMY_ANIM_DIED, true);
+            enemyAnimator.SetInteger(Constants.ENEMY_ANIM_VELOCITY, 0);
             transform.position = new Vector3(
                     transform.position.x,
                     transform.position.y - 1.25f,
@@ -125,12 +125,12 @@ public class ZombieEnemyController : MonoBehaviour {
 
     void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.gameObject.tag.Equals("Ground"))
+        if (other.gameObject.tag.Equals(Constants.GROUND_TAG))
         {
             isGroundTouched = true;
         }
 
-        if (other.gameObject.tag.Equals("Projectile"))
+        if (other.gameObject.tag.Equals(Constants.PROJECTILE_TAG))
         {
             // Deactivated before Destroy so the same projectile cannot register again this frame.
             other.gameObject.SetActive(false);
@@ -139,11 +139,11 @@ public class ZombieEnemyController : MonoBehaviour {
         }
 
         // A power shot kills at once, whatever the hit count; a dead enemy scores no more.
-        if (other.tag.Equals("ArraPower") && !isEnemyDied)
+        if (other.tag.Equals(Constants.ARRA_POWER_TAG) && !isEnemyDied)
         {
             enemyObject.GetComponent<SpriteRenderer>().color = this.shotColor;
             Invoke("SetSpriteToNoramlColor", 0.2f);
-            NotificationCenter.DefaultCenter().PostNotification(this, "UpdateScore");
+            NotificationCenter.DefaultCenter().PostNotification(this, Constants.UPADATE_SCORE);
             isEnemyDied = true;
         }
     }
@@ -204,7 +204,7 @@ public class ZombieEnemyController : MonoBehaviour {
 
         if (this.enemyHealth == 2 && !isEnemyDied)
         {
-            NotificationCenter.DefaultCenter().PostNotification(this, "UpdateScore");
+            NotificationCenter.DefaultCenter().PostNotification(this, Constants.UPADATE_SCORE);
             isEnemyDied = true;
         }
     }
