@@ -97,15 +97,15 @@ public class NinjaController : MonoBehaviour {
 				ninjaAnimator.SetInteger (Constants.NINJA_ANIM_IDLE_VELOCITY, 0);
 			}
 		}
-		float distance2 = Vector3.Distance (rightWall.position, transform.position);
-		float distance = Vector3.Distance (leftWall.position, transform.position);
+		float rightWallDistance = Vector3.Distance (rightWall.position, transform.position);
+		float leftWallDistance = Vector3.Distance (leftWall.position, transform.position);
 		// The camera may follow only while the player is more than 15 units from the left wall and
 		// more than 22 from the right wall. Each branch changes the flag only on a transition.
-		if (distance < 15 && distance2 > 22 &&  Constants.canMoveCamera) {
+		if (leftWallDistance < 15 && rightWallDistance > 22 &&  Constants.canMoveCamera) {
 			Constants.canMoveCamera = false;
-		} else if (distance > 15 && distance2 < 22 && Constants.canMoveCamera) { 
+		} else if (leftWallDistance > 15 && rightWallDistance < 22 && Constants.canMoveCamera) { 
 			Constants.canMoveCamera = false;
-		} else if (distance > 15 && distance2 > 22 && !Constants.canMoveCamera) { 
+		} else if (leftWallDistance > 15 && rightWallDistance > 22 && !Constants.canMoveCamera) { 
 			Constants.canMoveCamera = true;
 		}
 		ninjaAnimator.SetBool (Constants.ENEMY_ANIM_IS_NEAR, false);
@@ -248,15 +248,15 @@ public class NinjaController : MonoBehaviour {
 	private void SaveLastScore(){
 		// The score label always holds scorePoints. The best score is kept only when the new score
 		// is strictly higher.
-		int pref_score = int.Parse (scoreLabel.text);
+		int lastScore = int.Parse (scoreLabel.text);
 		int storeScore = 0;
 		if (!PlayerPrefs.GetString (Constants.PREF_SCORE).Equals (string.Empty)) {
 			storeScore = int.Parse (PlayerPrefs.GetString (Constants.PREF_SCORE));
 		} else {
 			storeScore = 0;
 		}
-		if (pref_score > storeScore) {
-			PlayerPrefs.SetString (Constants.PREF_SCORE, pref_score.ToString());
+		if (lastScore > storeScore) {
+			PlayerPrefs.SetString (Constants.PREF_SCORE, lastScore.ToString());
 		}
 	}
 
